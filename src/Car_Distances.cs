@@ -35,14 +35,13 @@ public class Car_Distances : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// Exit stops the firing, then stops the animations of this object's own children, not those
-	/// under Wheels.
+	/// Exit stops the firing, then stops the animations of the children of Wheels.
 	/// </summary>
 	void OnTriggerExit (Collider triger)
 	{
 		if(triger.gameObject.tag.Equals("trali")){
 			FireInitializer.GetComponent<RayCast>().SendMessage("CancelInvokeRepeating");
-		foreach(Transform childWeel in transform)
+		foreach(Transform childWeel in Wheels.transform)
 		{
 			childWeel.animation.Stop();
 			

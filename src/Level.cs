@@ -50,6 +50,10 @@ public class Level : MonoBehaviour {
 	{
 		LevelObject levelObject=obj.GetComponent ( typeof(LevelObject) ) as LevelObject;
 		if(levelObject.destroyOnAchievement){
+			Destroy(obj);
+		}
+		if(levelObject.isLastObjective){
+			levelCompleted();
 		}
 	}
 	

@@ -62,6 +62,8 @@ public class LevelManager : MonoBehaviour {
 	private void OnEnable(){
 		Debug.Log("enabled called");
 		Level.levelCompletedEvent+=levelComplete;
+		LevelObject.Objective_triggered+=objectiveTriggerCallBack;
+		LevelObject.Objective_Complete+=ObjectiveCompletedCallBack;
 		
 		
 	}
@@ -121,6 +123,8 @@ public class LevelManager : MonoBehaviour {
 	void OnDisable(){
 
 		Level.levelCompletedEvent-=levelComplete;
+		LevelObject.Objective_triggered-=objectiveTriggerCallBack;
+		LevelObject.Objective_Complete-=ObjectiveCompletedCallBack;
 		
 	}
 	
