@@ -43,8 +43,9 @@ namespace UnityEngine
 
 		static bool Overlap(BoxCollider a, BoxCollider b)
 		{
+			Vector3 apart = a.transform.position - b.transform.position, reach = a.half + b.half;
 			for (int i = 0; i < 3; i++)
-				if (Math.Abs(a.transform.position[i] - b.transform.position[i]) > a.half[i] + b.half[i]) return false;
+				if (Math.Abs(apart[i]) > reach[i]) return false;
 			return true;
 		}
 
@@ -84,10 +85,11 @@ namespace UnityEngine
 			direction = direction.normalized;
 			foreach (var box in Boxes())
 			{
+				Vector3 middle = box.transform.position, half = box.half;
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;
 				for (int i = 0; i < 3; i++)
 				{
-					float low = box.transform.position[i] - box.half[i], high = box.transform.position[i] + box.half[i];
+					float low = middle[i] - half[i], high = middle[i] + half[i];
 					if (direction[i] == 0f)
 					{
 						if (origin[i] < low || origin[i] > high) far = -1f;
