@@ -29,6 +29,7 @@ public class Car_Distances : MonoBehaviour {
 	void OnTriggerEnter (Collider triger)
 	{
 		if(triger.gameObject.tag.Equals("trali")){
+			FireInitializer.GetComponent<RayCast>().SendMessage("CancelInvokeRepeating");
 			FireInitializer.GetComponent<RayCast>().SendMessage("StartInvokeRepeating");
 
 		}

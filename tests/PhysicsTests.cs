@@ -37,13 +37,13 @@ public class PhysicsTests : SceneTest
 
 		trolley.transform.position = new Vector3(0f, 0f, 0.5f);
 		Frames(5);
-		// Entering started a second firing: two clones a half second.
-		Assert.Equal(8, Tally.made);
+		// Entering restarts the firing, still one clone a half second: at 2.75 s and 3.25 s.
+		Assert.Equal(5, Tally.made);
 		Assert.True(wheel.isPlaying);
 
 		trolley.transform.position = new Vector3(0f, 0f, 10f);
 		Frames(8);
-		Assert.Equal(8, Tally.made);
+		Assert.Equal(5, Tally.made);
 		Assert.Equal(0, Tally.alive);
 		Assert.False(wheel.isPlaying);
 	}
