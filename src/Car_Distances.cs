@@ -9,13 +9,13 @@ public class Car_Distances : MonoBehaviour {
 	/// While a "trali" object stays inside the trigger, every child of Wheels keeps its animation
 	/// playing.
 	/// </summary>
-	void OnTriggerStay (Collider triger)
+	void OnTriggerStay (Collider trigger)
 	{
-		if(triger.gameObject.tag.Equals("trali")){
+		if(trigger.gameObject.tag.Equals("trali")){
 
-			foreach(Transform childWeel in Wheels.transform)
+			foreach(Transform childWheel in Wheels.transform)
 			{
-				childWeel.animation.Play();
+				childWheel.animation.Play();
 
 
 			}
@@ -26,9 +26,9 @@ public class Car_Distances : MonoBehaviour {
 	/// <summary>
 	/// Entering restarts the rocket firing on FireInitializer, which needs a RayCast component.
 	/// </summary>
-	void OnTriggerEnter (Collider triger)
+	void OnTriggerEnter (Collider trigger)
 	{
-		if(triger.gameObject.tag.Equals("trali")){
+		if(trigger.gameObject.tag.Equals("trali")){
 			FireInitializer.GetComponent<RayCast>().SendMessage("CancelInvokeRepeating");
 			FireInitializer.GetComponent<RayCast>().SendMessage("StartInvokeRepeating");
 
@@ -38,13 +38,13 @@ public class Car_Distances : MonoBehaviour {
 	/// <summary>
 	/// Exit stops the firing, then stops the animations of the children of Wheels.
 	/// </summary>
-	void OnTriggerExit (Collider triger)
+	void OnTriggerExit (Collider trigger)
 	{
-		if(triger.gameObject.tag.Equals("trali")){
+		if(trigger.gameObject.tag.Equals("trali")){
 			FireInitializer.GetComponent<RayCast>().SendMessage("CancelInvokeRepeating");
-		foreach(Transform childWeel in Wheels.transform)
+		foreach(Transform childWheel in Wheels.transform)
 		{
-			childWeel.animation.Stop();
+			childWheel.animation.Stop();
 			
 			
 		}

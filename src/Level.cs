@@ -12,7 +12,7 @@ public class Level : MonoBehaviour {
 	
 	
 	protected void Start () {
-		initilize ();
+		initialize ();
 		
 	}
 	
@@ -30,7 +30,7 @@ public class Level : MonoBehaviour {
 	
 	
 	
-	private void initilize(){
+	private void initialize(){
 		
 		// Rebuilt from the children in Start, which overwrites anything assigned in the inspector.
 		objectives=new GameObject[transform.childCount];

@@ -19,7 +19,7 @@ public class NextObjective : MonoBehaviour
 
 
 
-		StartCoroutine (DelayPRevious ());
+		StartCoroutine (DelayPrevious ());
 		Debug.Log (PlayerPrefs.GetInt ("level"));
 		// Levels 7 to 10 continue with another objective; every other level is marked completed
 		// and the GameOver scene loads after 3.4 s.
@@ -41,21 +41,21 @@ public class NextObjective : MonoBehaviour
 			{
 				NextObjective_After_Drop[1].SetActive (true);
 			}
-			// DelayPRevious was already started above, so on this path it runs twice.
-			StartCoroutine (DelayPRevious ());
+			// DelayPrevious was already started above, so on this path it runs twice.
+			StartCoroutine (DelayPrevious ());
 			Debug.Log ("Calllllllllllllllll");
 		}
 	}
 	
 	IEnumerator Delay ()
 	{
-		// The delay matches DelayPRevious, so the HUD comes back just as the scene changes.
+		// The delay matches DelayPrevious, so the HUD comes back just as the scene changes.
 		yield return new WaitForSeconds (3.4f);
 		PlayerPrefs.SetString ("levelState", "completed");
 		PlayerPrefs.Save ();
 		Application.LoadLevel ("GameOver");
 	}
-	IEnumerator DelayPRevious ()
+	IEnumerator DelayPrevious ()
 	{
 		Debug.Log("insideeeeeeeeeeeeeeeeCccccccccccccccccc");
 		yield return new WaitForSeconds (3.4f);

@@ -106,8 +106,8 @@ public class ScrollerDragScript : MonoBehaviour {
 		transform.localPosition = new Vector3 (0.0f,1,0.0f);
 	}
 	private void OnMouseDragEvent (Vector2 touch) {
-		float ValueUP	 = 0.5f;
-		float valueDOWN=-0.5f;
+		float valueUp	 = 0.5f;
+		float valueDown=-0.5f;
 		Vector3 cameraPoint = new Vector3 (Utils.getX(74), touch.y,10.0f );
 		
 		Vector3 objPosition = cam.ScreenToWorldPoint(cameraPoint) + offset;
@@ -118,8 +118,8 @@ public class ScrollerDragScript : MonoBehaviour {
 		transform.position = objPosition;
 		// The world position is set first, then turned back into a local y clamped to [-0.5, 0.5],
 		// with x and z forced to 0.
-		float Value=Mathf.Clamp (transform.localPosition.y, valueDOWN, ValueUP);
-		transform.localPosition = new Vector3 (0.0f, Value, 0.0f);
+		float value=Mathf.Clamp (transform.localPosition.y, valueDown, valueUp);
+		transform.localPosition = new Vector3 (0.0f, value, 0.0f);
 		
 		
 		

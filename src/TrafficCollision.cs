@@ -26,7 +26,7 @@ public class TrafficCollision : MonoBehaviour
 	/// <summary>
 	/// Turns the "Player" animation and IK back on after 4 s; started by CheckRaycasting.
 	/// </summary>
-	IEnumerator StopBikess ()
+	IEnumerator StopBikes ()
 	{
 
 		yield return new WaitForSeconds (4f);
@@ -52,7 +52,7 @@ public class TrafficCollision : MonoBehaviour
 				GameObject.Find ("Player").GetComponent<Animator> ().enabled = false;
 				GameObject.Find ("Player").GetComponent<BikeAnimation> ().ikActive = false;
 				GameObject.Find ("Player").GetComponent<BikeAnimation> ().enabled = false;
-				StartCoroutine (StopBikess ());
+				StartCoroutine (StopBikes ());
 				return true;
 			}
 		}
