@@ -121,14 +121,10 @@ public class JoyStick : MonoBehaviour {
 
 		plane.Raycast(_ray, out _dist);
 
-		Vector3 v3 = _ray.GetPoint(_dist);
-
-		Vector3 v4 = v3 + v3Offset;
-		
-		Vector3 v5 = v4 - oldPosition;
+		Vector3 point = _ray.GetPoint(_dist);
 		
 		// ClampMagnitude keeps the handle within radius of its rest position.
-		transform.position = oldPosition + Vector3.ClampMagnitude(v5, radius);
+		transform.position = oldPosition + Vector3.ClampMagnitude(point + v3Offset - oldPosition, radius);
 		
 	}
 	

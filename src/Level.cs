@@ -48,7 +48,7 @@ public class Level : MonoBehaviour {
 	
 	protected virtual void objectiveCallBack(GameObject obj)
 	{
-		LevelObject levelObject=obj.GetComponent ( typeof(LevelObject) ) as LevelObject;
+		LevelObject levelObject=obj.GetComponent<LevelObject> ();
 		if(levelObject.destroyOnAchievement){
 			Destroy(obj);
 		}

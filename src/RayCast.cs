@@ -36,12 +36,10 @@ public class RayCast : MonoBehaviour {
 	}
 	public bool CheckRaycasting()
 	{
-		Vector3 position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-		
-		Debug.DrawRay (position, transform.forward * 10, Color.red);
+		Debug.DrawRay (transform.position, transform.forward * 10, Color.red);
 		
 		// Returns true only if the first hit within 10 units is tagged "trali".
-		if (Physics.Raycast (position, transform.forward, out hit, 10)) {
+		if (Physics.Raycast (transform.position, transform.forward, out hit, 10)) {
 			if(hit.transform.tag == "trali" )
 			{
 				Debug.Log("rayyyyyyyyyyyyyy");

@@ -25,7 +25,7 @@ public class RocketScript : MonoBehaviour {
 	void OnTriggerEnter(Collider cols)
 	{
 		if (cols.gameObject.tag.Equals ("vehicle")) {
-				GameObject Clones = Instantiate (Explosionfires, cols.gameObject.transform.position, cols.gameObject.transform.rotation) as GameObject;
+				Instantiate (Explosionfires, cols.gameObject.transform.position, cols.gameObject.transform.rotation);
 				Debug.Log ("destroyed");
 
 				// Each hit removes 0.1 from the bar's x scale; starting from 1, the tenth hit

@@ -41,9 +41,8 @@ public class TrafficCollision : MonoBehaviour
 	/// </summary>
 	public bool CheckRaycasting ()
 	{
-		Vector3 position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);		
-		Debug.DrawRay (position, transform.forward * 20, Color.red);		
-		if (Physics.Raycast (position, transform.forward, out hit, 20)) {		
+		Debug.DrawRay (transform.position, transform.forward * 20, Color.red);		
+		if (Physics.Raycast (transform.position, transform.forward, out hit, 20)) {		
 			Debug.Log ("ray hit object:" + hit.transform.gameObject.name);
 			
 			// GameObject.Find runs on every access; a missing "Player" object throws here.
