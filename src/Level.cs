@@ -58,8 +58,7 @@ public class Level : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Takes a copy of nothing; a null check is needed because invoking an event with no
-	/// subscribers throws.
+	/// Raises the event only when it has subscribers, because invoking an event with none throws.
 	/// </summary>
 	protected virtual void levelCompleted()
 	{

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 6: the menu, the intro, the tyres, the tutorial, the level start and the dropped objective.</summary>
+/// <summary>The menu, the intro, the tyres, the tutorial, the level start and the dropped objective.</summary>
 public class GameTests : SceneTest
 {
 	[Theory, InlineData(1), InlineData(0)]

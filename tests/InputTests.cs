@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12 and 13: the steering stick and the slider, under a camera 10 before them that shows 60 pixels a unit.</summary>
+/// <summary>The steering stick and the slider, under a camera 10 before them that shows 60 pixels a unit.</summary>
 public class InputTests : SceneTest
 {
 	static GameObject MakeCamera()

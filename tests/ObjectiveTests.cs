@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: an objective's trigger and completion reach the level and the LevelManager.</summary>
+/// <summary>An objective's trigger and completion reach the level and the LevelManager.</summary>
 public class ObjectiveTests : SceneTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8 to 11: enemy fire, rocket and traffic hits, looking ahead.</summary>
+/// <summary>Enemy fire, rocket and traffic hits, looking ahead.</summary>
 public class PhysicsTests : SceneTest
 {
 	/// <summary>Counts the rocket clones as they are switched on and off.</summary>
